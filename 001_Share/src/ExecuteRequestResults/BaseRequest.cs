@@ -1,0 +1,9 @@
+namespace Share.ExecuteRequestResults
+{
+    /// <summary>
+    /// Empty internal base for requests.
+    /// </summary>
+    internal class BaseRequest
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Share
+{
+    /// <summary>
+    /// Empty base type; it currently adds nothing to derived classes.
+    /// </summary>
+    public class PropertyChangedBase
+    {
+    }
+}
