@@ -5,8 +5,6 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Top.Classes.Api;
-using Top.Classes.Api.Ollama;
-using Top.Classes.AppPackage;
 using Top.Classes.AiGenerator;
 using Top.Biz.AutoMarketing.Responses;
 using Top.Biz.AutoMarketing.Requests;

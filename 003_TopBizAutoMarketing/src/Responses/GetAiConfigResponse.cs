@@ -1,5 +1,4 @@
 using Top.Classes.Api;
-using Top.Classes.Api.Ollama;
 
 namespace Top.Biz.AutoMarketing.Responses
 {

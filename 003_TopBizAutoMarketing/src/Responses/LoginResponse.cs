@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Top.Classes.Api;
-using Top.Classes.AppPackage;
 
 namespace Top.Biz.AutoMarketing.Responses
 {
