@@ -1,0 +1,37 @@
+using System;
+using ShareCommon;
+using Top.Classes.AiGenerator;
+using Xunit;
+
+namespace Tests
+{
+    public class DataClassTests
+    {
+        [Fact]
+        public void DateStringsShowLocalTimeOrEmpty()
+        {
+            var time = new DateTimeOffset(2024, 3, 5, 14, 7, 0, TimeSpan.Zero);
+            var expected = time.LocalDateTime.ToString("dd-MM-yyyy hh:mm");
+            var seconds = time.ToUnixTimeSeconds();
+
+            Assert.Equal(expected, new User { ExpireDate = seconds }.ExpireDateStr);
+            Assert.Equal(expected, new User { CreatedDate = seconds }.CreatedDateStr);
+            Assert.Equal(expected, new AccountInfo { CreatedDate = seconds }.CreatedDateStr);
+            Assert.Equal("", new User { ExpireDate = 0 }.ExpireDateStr);
+            Assert.Equal("", new AccountInfo { CreatedDate = long.MaxValue }.CreatedDateStr);
+        }
+
+        [Theory]
+        [InlineData("user", "User")]
+        [InlineData("assistant", "BOT")]
+        [InlineData("system", "SYS")]
+        [InlineData("User", "_-_")]
+        [InlineData("", "_-_")]
+        [InlineData(null, "_-_")]
+        public void RoleNameMapsRoles(string role, string name)
+        {
+            Assert.Equal(name, new ChatHistoryItem { Role = role }.roleName);
+            Assert.Equal(name, new ChatItem { role = role }.roleName);
+        }
+    }
+}
