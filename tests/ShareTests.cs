@@ -44,9 +44,10 @@ namespace Tests
         [Fact]
         public async Task WaitForOutputLineReturnsFirstMatch()
         {
-            using var proc = Shell("sleep 0.5; echo one; echo match-2; echo match-3");
+            using var proc = Shell("sleep 0.5; echo one; echo match-2; echo match-3; sleep 10");
             var line = await ProcessHelper.WaitForOutputLineAsync(proc, l => l.StartsWith("match"), TimeSpan.FromSeconds(10));
             Assert.Equal("match-2", line);
+            proc.Kill();
         }
 
         [Fact]
