@@ -47,8 +47,6 @@ namespace Share.Controls
         {
             base.OnPaint(e);
             e.Graphics.Clear(Color.Transparent);
-            // Paint draws this fixed string, not the Text loaded from XML.
-            string Text = "This is sample text";
             Brush brush = new SolidBrush(this.ForeColor);
             e.Graphics.DrawString(Text, this.Font, brush, new PointF(0, 0));
         }
