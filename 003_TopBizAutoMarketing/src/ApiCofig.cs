@@ -3,10 +3,10 @@ namespace Top.Biz.AutoMarketing
     public static class ApiCofig
     {
         /// <summary>
-        /// Selects which host pair APIHost and CrmAPIHost return; any value other than "test" or
-        /// "prod" falls to the default branch.
+        /// Selects which host pair APIHost and CrmAPIHost return: "dev", "test", "prod" (the
+        /// default) or "local" (this machine); any other value falls to the default branch.
         /// </summary>
-        public static string Env => "prod";
+        public static string Env { get; set; } = "prod";
 
         /// <summary>
         /// Base address for auth, licence, chat and AI-config calls; endpoint paths below are
@@ -20,6 +20,8 @@ namespace Top.Biz.AutoMarketing
                 {
                     case "dev":
                         return "http://192.168.3.50:8899";
+                    case "local":
+                        return "http://127.0.0.1:8899";
                     case "test":
                         return "https://api-dev.service.example";
                     case "prod":
@@ -41,6 +43,8 @@ namespace Top.Biz.AutoMarketing
                 {
                     case "dev":
                         return "http://192.168.3.50:3000";
+                    case "local":
+                        return "http://127.0.0.1:3000";
                     case "test":
                         return "https://crm-dev.service.example";
                     case "prod":
