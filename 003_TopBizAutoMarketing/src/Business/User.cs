@@ -42,9 +42,7 @@ namespace Top.Biz.AutoMarketing.Business
                 else
                 {
                     logger.Error($"Login error: {responseContent}");
-                    // Validation messages on failure are parsed but dropped, because null is
-                    // returned.
-                    return null;
+                    return data;
                 }
             }
         }
