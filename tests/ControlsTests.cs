@@ -14,7 +14,7 @@ namespace Tests
         class HoveredButtonImage : ButtonImage
         {
             public void Hover() => OnMouseHover(EventArgs.Empty);
-            public void Leave() => OnMouseLeave(EventArgs.Empty);
+            public void MoveAway() => OnMouseLeave(EventArgs.Empty);
         }
 
         static Form ShowForm(params Control[] controls)
@@ -62,7 +62,7 @@ namespace Tests
             using var button = new HoveredButtonImage();
             button.Hover();
             Assert.Equal(Color.FromArgb(238, 238, 239).ToArgb(), button.BackColor.ToArgb());
-            button.Leave();
+            button.MoveAway();
             Assert.Equal(Color.White, button.BackColor);
         }
 
@@ -93,7 +93,7 @@ namespace Tests
 
             form.InvokeOnUiThreadIfRequired(() => ran.SetResult(Thread.CurrentThread.ManagedThreadId));
             Assert.Same(ran.Task, await Task.WhenAny(ran.Task, Task.Delay(10000)));
-            Assert.Equal(uiThread, ran.Task.Result);
+            Assert.Equal(uiThread, await ran.Task);
             Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, uiThread);
 
             var dropped = true;
