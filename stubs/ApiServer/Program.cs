@@ -103,11 +103,11 @@ app.MapPost("/auth/send-otp", (string email) =>
     return Results.Json(new { error_code = 0, message = "OK", status = "sent", channel = "email", tracking_id = NewId() });
 });
 
-app.MapPost("/auth/verify_otp", (string email, string otp_code) =>
+app.MapPost("/auth/verify_otp", (string email, [FromQuery(Name = "otp_code")] string otpCode) =>
 {
     lock (state)
     {
-        if (email == null || otp_code == null || otps.GetValueOrDefault(email) != otp_code)
+        if (email == null || otpCode == null || otps.GetValueOrDefault(email) != otpCode)
             return Results.Json(new { error_code = 400, is_valid = false, detail = "The code is wrong or used." }, statusCode: 400);
         otps.Remove(email);
         return Results.Json(new { error_code = 0, is_valid = true, detail = "The code is valid." });
