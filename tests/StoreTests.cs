@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using DataProvider;
 using DataProvider.LiteDbDataProvider;
 using LiteDB;
@@ -42,6 +43,12 @@ namespace Tests
             DatabaseProviderFactory.DisposeLiteDatabase(file);
             Assert.False(DatabaseProviderFactory.LiteDatabases.ContainsKey(file));
             File.Delete(file);
+
+            var shared = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+            var disposer = Task.Run(() => { for (var i = 0; i < 20000; i++) DatabaseProviderFactory.DisposeLiteDatabase(shared); });
+            while (!disposer.IsCompleted)
+                Assert.NotNull(DatabaseProviderFactory.GetDatabase(shared));
+            DatabaseProviderFactory.DisposeLiteDatabase(shared);
         }
     }
 }

@@ -25,15 +25,17 @@ namespace DataProvider
 
         public static ILiteDatabase GetDatabase(string connectionString)
         {
-            // This read runs without the lock while other threads may add or remove entries.
-            if (LiteDatabases.ContainsKey(connectionString))
-                return LiteDatabases[connectionString];
+            // Read under the lock, since other threads may add or remove entries.
+            lock (_lock)
+            {
+                if (LiteDatabases.ContainsKey(connectionString))
+                    return LiteDatabases[connectionString];
+            }
 
             lock (_lock)
             {
-                // Checked again under the lock because another thread may have added the same file
-                // between the unlocked check and taking the lock; without it Add would throw on a
-                // duplicate key.
+                // Checked again because another thread may have added the same file between the
+                // first check and taking the lock; without it Add would throw on a duplicate key.
                 if (LiteDatabases.ContainsKey(connectionString))
                     return LiteDatabases[connectionString];
 
