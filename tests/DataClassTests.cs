@@ -10,9 +10,8 @@ namespace Tests
         [Fact]
         public void DateStringsShowLocalTimeOrEmpty()
         {
-            var time = new DateTimeOffset(2024, 3, 5, 14, 7, 0, TimeSpan.Zero);
-            var expected = time.LocalDateTime.ToString("dd-MM-yyyy hh:mm");
-            var seconds = time.ToUnixTimeSeconds();
+            var seconds = new DateTimeOffset(new DateTime(2024, 3, 5, 14, 7, 0, DateTimeKind.Local)).ToUnixTimeSeconds();
+            var expected = "05-03-2024 14:07";
 
             Assert.Equal(expected, new User { ExpireDate = seconds }.ExpireDateStr);
             Assert.Equal(expected, new User { CreatedDate = seconds }.CreatedDateStr);

@@ -18,9 +18,7 @@ namespace ShareCommon
                 {
                     try
                     {
-                        // Uses the 12-hour clock without AM/PM, so 14:05 and 02:05 both show as
-                        // 02:05.
-                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy hh:mm"); ;
+                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm"); ;
                     }
                     catch { }
                 }

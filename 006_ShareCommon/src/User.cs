@@ -25,9 +25,7 @@ namespace ShareCommon
                 {
                     try
                     {
-                        // hh is the 12-hour clock with no AM/PM marker, so times are ambiguous on
-                        // screen.
-                        return ExpireDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy hh:mm"); ;
+                        return ExpireDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm"); ;
                     }
                     catch { }
                 }
@@ -44,7 +42,7 @@ namespace ShareCommon
                 {
                     try
                     {
-                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy hh:mm"); ;
+                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm"); ;
                     }
                     catch { }
                 }
