@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
@@ -17,14 +19,13 @@ namespace Tests
             public int Runs;
             public Action ExecuteAction { get; set; }
             public int Interval { get; set; } = 1;
-            public void Execute(object state) => ExecuteAction();
+            public void Execute(object state) => Interlocked.Increment(ref Runs);
         }
 
         [Fact]
         public void SchedulerRunsJobUntilStopped()
         {
             var job = new CountingJob();
-            job.ExecuteAction = () => Interlocked.Increment(ref job.Runs);
             var scheduler = new SimpleTaskScheduler();
             scheduler.AddJob(job);
             scheduler.Start();
@@ -36,6 +37,35 @@ namespace Tests
             var runs = job.Runs;
             Thread.Sleep(1500);
             Assert.Equal(runs, job.Runs);
+
+            scheduler.Start();
+            Thread.Sleep(1500);
+            scheduler.Stop();
+            Assert.True(job.Runs > runs);
+        }
+
+        [Fact]
+        public void SchedulerRunsJobOncePerIntervalWhateverTheTicks()
+        {
+            var tick = typeof(SimpleTaskScheduler).GetMethod("CheckAndCreateJobs", BindingFlags.NonPublic | BindingFlags.Instance);
+            var clock = Stopwatch.StartNew();
+            var scheduler = new SimpleTaskScheduler();
+            Thread.Sleep(200);
+            scheduler.Stop();
+            var everySecond = new CountingJob();
+            var everyTwoSeconds = new CountingJob { Interval = 2 };
+            scheduler.AddJob(everySecond);
+            scheduler.AddJob(everyTwoSeconds);
+
+            // Two ticks in second 1, none in second 2, two in second 3.
+            foreach (var at in new[] { 1500, 3500 })
+            {
+                Thread.Sleep(at - (int)clock.ElapsedMilliseconds);
+                tick.Invoke(scheduler, new object[] { null });
+                tick.Invoke(scheduler, new object[] { null });
+            }
+            Thread.Sleep(200);
+            Assert.Equal((2, 1), (everySecond.Runs, everyTwoSeconds.Runs));
         }
 
         static System.Diagnostics.Process Shell(string script) =>

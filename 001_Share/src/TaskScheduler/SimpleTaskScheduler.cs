@@ -6,8 +6,8 @@ using System.Threading;
 namespace Share.TaskScheduler
 {
     /// <summary>
-    /// Polls every second and queues each job whose interval divides the whole seconds elapsed
-    /// since StartTime.
+    /// Polls every second and queues each job once when the whole seconds elapsed since
+    /// StartTime reach the next multiple of its interval.
     /// </summary>
     public class SimpleTaskScheduler
     {
@@ -15,11 +15,11 @@ namespace Share.TaskScheduler
         private Timer timer;
 
         private int intervalTime = 1;
+        private DateTime StartTime { get; set; } = DateTime.UtcNow;
         /// <summary>
-        /// Seconds since midnight, so the elapsed difference turns negative after the clock passes
-        /// midnight.
+        /// Whole seconds elapsed at the last tick; -1 before the first.
         /// </summary>
-        private double StartTime { get; set; } = DateTime.Now.TimeOfDay.TotalSeconds;
+        private int lastTimeDiff = -1;
         private readonly Logger logger = LogManager.GetCurrentClassLogger();
 
         public SimpleTaskScheduler()
@@ -30,28 +30,36 @@ namespace Share.TaskScheduler
 
         public void AddJob(IJob job)
         {
-            jobs.Add(job);
+            lock (jobs)
+                jobs.Add(job);
         }
 
         private double GetTimeDiff()
         {
-            return DateTime.Now.TimeOfDay.TotalSeconds - StartTime;
+            return (DateTime.UtcNow - StartTime).TotalSeconds;
         }
 
         private void CheckAndCreateJobs(object state)
         {
             try
             {
-                var timeDiff = (int)GetTimeDiff();
-
-                foreach (var job in jobs)
+                // Locked so that AddJob and Start wait until the tick has gone through the jobs.
+                lock (jobs)
                 {
-                    // With Interval 5, a job runs at elapsed seconds 0, 5, 10; an Interval of 0
-                    // throws, is caught and logged.
-                    if (timeDiff % job.Interval == 0)
+                    var timeDiff = (int)GetTimeDiff();
+                    var previousTimeDiff = lastTimeDiff;
+                    lastTimeDiff = timeDiff;
+
+                    foreach (var job in jobs)
                     {
-                        // Jobs run on the thread pool, so a slow job does not delay the next tick.
-                        ThreadPool.QueueUserWorkItem(job.Execute);
+                        // With Interval 5, a job runs once on the first tick at or past elapsed
+                        // seconds 0, 5, 10, so two ticks in one second or a skipped second change
+                        // nothing; an Interval of 0 throws, is caught and logged.
+                        if (timeDiff - timeDiff % job.Interval > previousTimeDiff)
+                        {
+                            // Jobs run on the thread pool, so a slow job does not delay the next tick.
+                            ThreadPool.QueueUserWorkItem(job.Execute);
+                        }
                     }
                 }
             }
@@ -63,13 +71,19 @@ namespace Share.TaskScheduler
 
         public void Stop()
         {
-            timer.Dispose();
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
         }
 
         public void Start()
         {
-            // Resets the reference time so job intervals count from now.
-            StartTime = DateTime.Now.TimeOfDay.TotalSeconds;
+            // Resets the reference time so job intervals count from now, and restarts a stopped
+            // timer.
+            lock (jobs)
+            {
+                StartTime = DateTime.UtcNow;
+                lastTimeDiff = -1;
+            }
+            timer.Change(0, intervalTime * 1000);
             Console.WriteLine("Start");
         }
     }
