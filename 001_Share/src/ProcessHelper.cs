@@ -75,6 +75,9 @@ namespace Share
 
             exitedHandler = (s, e) =>
             {
+                // Exited can come before the last buffered lines; WaitForExit waits until they
+                // have been handed to the handlers.
+                proc.WaitForExit();
                 // if the prompt never appears and the process exits, surface that
                 if (!tcs.Task.IsCompleted)
                     tcs.TrySetException(new InvalidOperationException("Process exited before the expected output appeared."));
