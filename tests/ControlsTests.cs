@@ -67,7 +67,7 @@ namespace Tests
         }
 
         [Fact]
-        public void GetParentOfTypeFindsExactTypeOnShownForm()
+        public void GetParentOfTypeFindsFirstParentOfTypeOnShownForm()
         {
             var button = new Button();
             var panel = new Panel();
@@ -76,7 +76,7 @@ namespace Tests
 
             Assert.Same(panel, button.GetParentOfType<Panel>());
             Assert.Same(form, button.GetParentOfType<Form>());
-            Assert.Null(button.GetParentOfType<ScrollableControl>());
+            Assert.Same(panel, button.GetParentOfType<ScrollableControl>());
 
             var hidden = new Button();
             new Panel().Controls.Add(hidden);

@@ -13,9 +13,8 @@ namespace Share.Controls
             base.OnPaint(e);
 
             Font font = this.Font;
-            // The brushes are never disposed, so each paint allocates new GDI objects.
-            Brush brush1 = new SolidBrush(this.ForeColor);
-            Brush brush2 = new SolidBrush(Color.Red);
+            using Brush brush1 = new SolidBrush(this.ForeColor);
+            using Brush brush2 = new SolidBrush(Color.Red);
 
             e.Graphics.DrawString("Hello ", font, brush1, 0, 0);
             e.Graphics.DrawString("World!", font, brush2, 60, 0);

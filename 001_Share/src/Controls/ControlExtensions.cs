@@ -29,8 +29,7 @@ namespace Share.Controls
                     return default;
                 }
 
-                // Matches the exact type only; subclasses of T are skipped.
-                if (parent.GetType() == typeof(T))
+                if (parent is T)
                 {
                     return (T)parent;
                 }

@@ -47,7 +47,7 @@ namespace Share.Controls
         {
             base.OnPaint(e);
             e.Graphics.Clear(Color.Transparent);
-            Brush brush = new SolidBrush(this.ForeColor);
+            using Brush brush = new SolidBrush(this.ForeColor);
             e.Graphics.DrawString(Text, this.Font, brush, new PointF(0, 0));
         }
     }
