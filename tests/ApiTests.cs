@@ -144,6 +144,8 @@ namespace Tests
 
             var read = await client.AiConfig.GetApiConfig(App);
             Assert.Equal((config.Id, "Seller", "gpt-4o-mini"), (read.Id, read.UserJob, read.ChatModel));
+            var wrapped = JsonConvert.DeserializeObject<GetAiConfigResponse>(JsonConvert.SerializeObject(new { ai_config = read }));
+            Assert.Equal("Seller", wrapped.ai_config.UserJob);
             client.SetBearerToken(null);
             Assert.Null(await client.AiConfig.GetApiConfig(App));
         }

@@ -192,8 +192,15 @@ namespace Top.Biz.AutoMarketing.Business
                 else
                 {
                     logger.Error($"Verify OTP error: {responseContent}");
-                    // A non-JSON error body can make this return null or throw.
-                    return JsonConvert.DeserializeObject<VerifyOtpResponse>(responseContent);
+                    // A non-JSON error body, such as an HTML page, gives null.
+                    try
+                    {
+                        return JsonConvert.DeserializeObject<VerifyOtpResponse>(responseContent);
+                    }
+                    catch (JsonException)
+                    {
+                        return null;
+                    }
                 }
             }
         }

@@ -33,8 +33,13 @@ namespace Top.Biz.AutoMarketing.Business
             {
                 var response = await client.PostAsync(url, content);
                 var responseContent = await response.Content.ReadAsStringAsync();
-                // Parsed before the status check, so a non-JSON error body can throw here.
-                var data = JsonConvert.DeserializeObject<RegisterResponse>(responseContent);
+                RegisterResponse data = null;
+                try
+                {
+                    data = JsonConvert.DeserializeObject<RegisterResponse>(responseContent);
+                }
+                // A non-JSON error body, such as an HTML page, gives null.
+                catch (JsonException) when (!response.IsSuccessStatusCode) { }
                 if (response.IsSuccessStatusCode)
                 {
                     return data;

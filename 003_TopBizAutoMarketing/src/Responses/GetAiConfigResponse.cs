@@ -1,12 +1,10 @@
 using Top.Classes.Api;
+using Top.Classes.AiGenerator;
 
 namespace Top.Biz.AutoMarketing.Responses
 {
-    /// <summary>
-    /// Has no public members, so deserialising into it yields nothing usable.
-    /// </summary>
     public class GetAiConfigResponse
     {
-        private Biz.AutoMarketing.Business.AiConfiguation ai_config { get; set; }
+        public AiConfig ai_config { get; set; }
     }
 }
