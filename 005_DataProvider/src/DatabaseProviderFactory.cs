@@ -25,17 +25,10 @@ namespace DataProvider
 
         public static ILiteDatabase GetDatabase(string connectionString)
         {
-            // Read under the lock, since other threads may add or remove entries.
             lock (_lock)
             {
-                if (LiteDatabases.ContainsKey(connectionString))
-                    return LiteDatabases[connectionString];
-            }
-
-            lock (_lock)
-            {
-                // Checked again because another thread may have added the same file between the
-                // first check and taking the lock; without it Add would throw on a duplicate key.
+                // Read under the lock, since other threads may add or remove entries; without the
+                // check Add would throw on a duplicate key.
                 if (LiteDatabases.ContainsKey(connectionString))
                     return LiteDatabases[connectionString];
 
