@@ -18,7 +18,7 @@ namespace ShareCommon
                 {
                     try
                     {
-                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm"); ;
+                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm");
                     }
                     catch { }
                 }

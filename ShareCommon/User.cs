@@ -25,7 +25,7 @@ namespace ShareCommon
                 {
                     try
                     {
-                        return ExpireDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm"); ;
+                        return ExpireDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm");
                     }
                     catch { }
                 }
@@ -42,7 +42,7 @@ namespace ShareCommon
                 {
                     try
                     {
-                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm"); ;
+                        return CreatedDate.UnixTimeStampToDateTime().ToString("dd-MM-yyyy HH:mm");
                     }
                     catch { }
                 }
